@@ -135,12 +135,12 @@ namespace Velvenor.ZenveVik.App.ProcessExecution
                     string match = string.Format("{0}{1}{0}", MarkVariable, var.Name);
                     int pos = retval.IndexOf(match, StringComparison.OrdinalIgnoreCase);
 
-                    // The search restarts from the beginning after each replacement; a value that
-                    // contains its own placeholder would keep matching and never end.
+                    // The search goes on after the inserted value, so a value that contains its
+                    // own placeholder is inserted once and not expanded again.
                     while (pos >= 0)
                     {
                         retval = retval.Substring(0, pos) + var.Value + retval.Substring(pos + match.Length);
-                        pos = retval.IndexOf(match, StringComparison.OrdinalIgnoreCase);
+                        pos = retval.IndexOf(match, pos + var.Value.Length, StringComparison.OrdinalIgnoreCase);
                     }
                 }
             }
