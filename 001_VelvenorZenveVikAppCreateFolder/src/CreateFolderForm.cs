@@ -235,10 +235,10 @@ namespace Velvenor.ZenveVik.App.CreateFolder
 
                     appEnv.SetEnvironmentVariable(AppEnvVarName.Manufacturer, productInfo.Manufacturer);
                     appEnv.SetEnvironmentVariable(AppEnvVarName.ProductName, productInfo.ProductName);
-                    appEnv.SetEnvironmentVariable(AppEnvVarName.ProductVersion, productInfo.ProductVersion);
+                    appEnv.SetEnvironmentVariable(AppEnvVarName.Version, productInfo.ProductVersion);
                     appEnv.SetEnvironmentVariable(AppEnvVarName.PackageVersion, productInfo.PackageVersion);
-                    appEnv.SetEnvironmentVariable(AppEnvVarName.DevFinalPath, devFinalPath);
-                    appEnv.SetEnvironmentVariable(AppEnvVarName.DeployFinalPath, deployFinalPath);
+                    appEnv.SetEnvironmentVariable(AppEnvVarName.SourcePath, devFinalPath);
+                    appEnv.SetEnvironmentVariable(AppEnvVarName.DestinationPath, deployFinalPath);
 
                     var executor = new CommandExecutor();
                     executor.ExecuteCustomCommand(site.CommandAfterFolderCreated, appEnv);

@@ -47,17 +47,17 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
 
         public void SetLanguage()
         {
-            labelFile.Text = LanguageManager.GetString(MLExpression.File);
-            labelArgument.Text = LanguageManager.GetString(MLExpression.Argument);
-            labelProcessname.Text = LanguageManager.GetString(MLExpression.Processname);
-            labelExitCode.Text = LanguageManager.GetString(MLExpression.ExitCode);
-            checkBoxAllowed.Text = LanguageManager.GetString(MLExpression.Allowed);
-            buttonAddCondition.Text = LanguageManager.GetString(MLExpression.Add);
-            buttonDeleteCondition.Text = LanguageManager.GetString(MLExpression.Delete);
-            buttonAddExitCode.Text = LanguageManager.GetString(MLExpression.Add);
-            buttonDeleteExitCode.Text = LanguageManager.GetString(MLExpression.Delete);
-            columnHeaderResource.Text = LanguageManager.GetString(MLExpression.Resource);
-            columnHeaderAllowed.Text = LanguageManager.GetString(MLExpression.Allowed);
+            labelFile.Text = LanguageManager.GetString(MLExpression.EXPRESSION_File);
+            labelArgument.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Argument);
+            labelProcessname.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Processname);
+            labelExitCode.Text = LanguageManager.GetString(MLExpression.EXPRESSION_ExitCode);
+            checkBoxAllowed.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Allowed);
+            buttonAddCondition.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Add);
+            buttonDeleteCondition.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Delete);
+            buttonAddExitCode.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Add);
+            buttonDeleteExitCode.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Delete);
+            columnHeaderResource.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Resource);
+            columnHeaderAllowed.Text = LanguageManager.GetString(MLExpression.EXPRESSION_Allowed);
         }
 
         private void FillControlsWithData(LauncherConfig launcherConfig)
