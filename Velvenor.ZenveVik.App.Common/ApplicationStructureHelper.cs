@@ -71,6 +71,26 @@ namespace Velvenor.ZenveVik.App.Common
         }
 
         /// <summary>
+        /// Copies each deployment type folder of the package into the same layout under the
+        /// deployment directory: deploymentDirectory\Manufacturer\product folder\deployment type.
+        /// </summary>
+        public static void Copy(string applicationDir, string deploymentDirectory, ProductInfo product, IEnumerable<DeploymentTypeInfo> deploymentTypes)
+        {
+            string productDirectory = Path.Combine(Path.Combine(deploymentDirectory, product.Manufacturer), product.Join('_'));
+            foreach (var deploymentType in deploymentTypes)
+            {
+                string target = Path.Combine(productDirectory, deploymentType.Join('_'));
+                Directory.CreateDirectory(target);
+                CopyTemplate(Path.Combine(applicationDir, deploymentType.Join('_')), target);
+            }
+        }
+
+        public static IEnumerable<string> GetFilesInFolder(string path)
+        {
+            return Directory.GetFiles(path, "*", SearchOption.AllDirectories);
+        }
+
+        /// <summary>
         /// A template is a file copied into the target, or a folder whose content is copied.
         /// </summary>
         private static void CopyTemplate(string template, string target)
@@ -84,7 +104,7 @@ namespace Velvenor.ZenveVik.App.Common
                 File.Copy(template, Path.Combine(target, Path.GetFileName(template)), true);
                 return;
             }
-            foreach (var file in Directory.GetFiles(template, "*", SearchOption.AllDirectories))
+            foreach (var file in GetFilesInFolder(template))
             {
                 string targetFile = Path.Combine(target, file.Substring(template.TrimEnd(Path.DirectorySeparatorChar).Length + 1));
                 Directory.CreateDirectory(Path.GetDirectoryName(targetFile));

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Velvenor.ZenveVik.App.Common
 {
     /// <summary>
@@ -11,6 +13,13 @@ namespace Velvenor.ZenveVik.App.Common
         public string Password { get; set; }
         public string DevelopmentDirectory { get; set; }
         public string DeploymentDirectory { get; set; }
+        /// <summary>Product placeholders such as %ProductName%.</summary>
+        public string LocalizedDescriptionPattern { get; set; }
+        public IEnumerable<string> DistributionPointGroups { get; set; }
+        public IEnumerable<CollectionTemplate> CollectionTemplates { get; set; }
         public CustomCommand CommandAfterFolderCreated { get; set; }
+        public CustomCommand CommandAfterCopy { get; set; }
+        public CustomCommand CommandAfterRegistration { get; set; }
+        public CustomCommand CommandAfterAddingCollection { get; set; }
     }
 }

@@ -63,12 +63,11 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             var pathAppInstallDir = Path.Combine(Path.Combine(siteCached.SccmSite.DeploymentDirectory, product.Manufacturer), product.Join('_'));
 
             var appEnvironment = new AppEnvironment();
-            appEnvironment.SetEnvironmentVariable(AppEnvVarName.MANUFACTURER, product.Manufacturer);
-            appEnvironment.SetEnvironmentVariable(AppEnvVarName.PRODUCT_NAME, product.ProductName);
-            appEnvironment.SetEnvironmentVariable(AppEnvVarName.PRODUCT_VERSION, product.ProductVersion);
-            appEnvironment.SetEnvironmentVariable(AppEnvVarName.PACKAGE_VERSION, product.PackageVersion);
-            appEnvironment.SetEnvironmentVariable(AppEnvVarName.PACKAGE_BUILD_VERSION, string.Empty);
-            appEnvironment.SetEnvironmentVariable(AppEnvVarName.PATH_PRODUCT_SOURCE, pathAppInstallDir);
+            appEnvironment.SetEnvironmentVariable(AppEnvVarName.Manufacturer, product.Manufacturer);
+            appEnvironment.SetEnvironmentVariable(AppEnvVarName.ProductName, product.ProductName);
+            appEnvironment.SetEnvironmentVariable(AppEnvVarName.Version, product.ProductVersion);
+            appEnvironment.SetEnvironmentVariable(AppEnvVarName.PackageVersion, product.PackageVersion);
+            appEnvironment.SetEnvironmentVariable(AppEnvVarName.DestinationPath, pathAppInstallDir);
             var commandExecutor = new CommandExecutor();
             commandExecutor.OnNewState += RaiseNewStateEvent;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Velvenor.ZenveVik.App.Common;
-using Velvenor.ZenveVik.App.Common.Logging;
 using Velvenor.ZenveVik.App.Sccm;
 
 namespace Velvenor.ZenveVik.App.RegistrationWizard

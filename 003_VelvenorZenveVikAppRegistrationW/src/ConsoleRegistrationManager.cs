@@ -160,9 +160,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             var collections = new List<CollectionCommand>();
             foreach (var collectionTemplate in cacheSccmSite.SccmSite.CollectionTemplates)
             {
-                // Install templates are always required; for other templates the flag follows the
-                // code, so DSWA gives isInstall false for those.
-                bool isInstall = collectionTemplate.Action == CollectionAction.Install ? true : isRequired;
+                // Uninstall templates are always required; for install templates the flag follows
+                // the code, so DSWA gives isInstall false for those.
+                bool isInstall = collectionTemplate.Action == CollectionAction.Uninstall ? true : isRequired;
                 string collectionName = productVariableResolver.GetCollectionName(cacheApplication.ProductInfo, type, isInstall, collectionTemplate.Suffix);
 
                 var collection = new CollectionCommand(type, isInstall, collectionName, collectionTemplate.Action, collectionTemplate.NotifyUser, collectionTemplate.WolEnabled);

@@ -69,17 +69,17 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             // These variables are handed to the custom commands run after copy and after
             // registration, so both commands see the same values.
             IAppEnvironment environment = new AppEnvironment();
-            environment.SetEnvironmentVariable(AppEnvVarName.ApplicationManufacturer,
+            environment.SetEnvironmentVariable(AppEnvVarName.Manufacturer,
                 cacheApplication.ProductInfo.Manufacturer);
-            environment.SetEnvironmentVariable(AppEnvVarName.ApplicationName,
+            environment.SetEnvironmentVariable(AppEnvVarName.ProductName,
                 cacheApplication.ProductInfo.ProductName);
-            environment.SetEnvironmentVariable(AppEnvVarName.ApplicationVersion,
+            environment.SetEnvironmentVariable(AppEnvVarName.Version,
                 cacheApplication.ProductInfo.ProductVersion);
-            environment.SetEnvironmentVariable(AppEnvVarName.ApplicationPackageVersion,
+            environment.SetEnvironmentVariable(AppEnvVarName.PackageVersion,
                 cacheApplication.ProductInfo.PackageVersion);
-            environment.SetEnvironmentVariable(AppEnvVarName.ApplicationDir,
+            environment.SetEnvironmentVariable(AppEnvVarName.SourcePath,
                 cacheApplication.PathApplication);
-            environment.SetEnvironmentVariable(AppEnvVarName.DestinationDir,
+            environment.SetEnvironmentVariable(AppEnvVarName.DestinationPath,
                 destinationDir);
 
             CommandExecutor commandExecutor = new CommandExecutor();
@@ -170,7 +170,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             RegistryValueType type = RegistryValueType.String;
             string value = string.Empty;
 
-            if (detectionMethod.Type == DetectionMethodType.RegistryKeyValue)
+            if (detectionMethod.Type == DetectionMethodType.Registry)
             {
                 Common.RegistryDetectionMethod regDetection = detectionMethod as Common.RegistryDetectionMethod;
 
@@ -267,10 +267,10 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
                 foreach (var deploymentType in cacheDeploymentType.DeploymentConfigs)
                 {
-                    // Any type other than Script or ScriptWithAppV is taken to be an
+                    // Any type other than Msi or Script is taken to be an
                     // AppVDeploymentConfig.
-                    if (deploymentType.Type == DeploymentConfigType.Script ||
-                        deploymentType.Type == DeploymentConfigType.ScriptWithAppV)
+                    if (deploymentType.Type == DeploymentConfigType.Msi ||
+                        deploymentType.Type == DeploymentConfigType.Script)
                     {
                         ScriptDeploymentConfig config = deploymentType as ScriptDeploymentConfig;
 
@@ -287,7 +287,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
                         ScriptDeploymentData data = new ScriptDeploymentData(productInfo.DisplayName, config.DisplayName,
                             (int) config.Requirements.Architecture, (int) config.Requirements.PrimaryDeviceCondition,
-                            config.Requirements.Cultures, GetSccmCustomRequirements(config.Requirements.CustomRequirements),
+                            config.Requirements.Iso639LanguageCodes, GetSccmCustomRequirements(config.Requirements.CustomRequirements),
                             config.PersistContentInClientCache, sourcePath, ApplicationStructureHelper.GetFilesInFolder(sourcePath), 
                             config.InstallationProgram, config.UninstallProgram, config.RunProgramAs32BitProcess, exitCodes,
                                 detectionMethod);
@@ -301,7 +301,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         AppVDeploymentData data = new AppVDeploymentData(productInfo.DisplayName, config.DisplayName,
                             (int)config.Requirements.Architecture,
                             (int)config.Requirements.PrimaryDeviceCondition,
-                            config.Requirements.Cultures,
+                            config.Requirements.Iso639LanguageCodes,
                             GetSccmCustomRequirements(config.Requirements.CustomRequirements),
                             config.PersistContentInClientCache,
                             config.AppVFile, (int) config.DeploymentOptionFastNetwork);

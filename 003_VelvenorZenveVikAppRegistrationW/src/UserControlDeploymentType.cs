@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using log4net;
 using Velvenor.ZenveVik.App.Common;
 using Velvenor.ZenveVik.App.Sccm;
+using CustomRequirement = Velvenor.ZenveVik.App.Common.CustomRequirement;
+using RegistryDetectionMethod = Velvenor.ZenveVik.App.Common.RegistryDetectionMethod;
 
 namespace Velvenor.ZenveVik.App.RegistrationWizard
 {
@@ -93,10 +95,10 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         /// </summary>
         public AbstractDeploymentConfig GetDeploymentType()
         {
-            // This PowerShell/Custom test appears in InitDeploymentType and InputControlsAreValid
+            // This Msi/Script test appears in InitDeploymentType and InputControlsAreValid
             // as well. Those types are treated as ScriptDeploymentConfig and every other type as
             // AppVDeploymentConfig, so all three checks must stay in sync.
-            if ((deploymentConfig.Type == DeploymentConfigType.PowerShell) || (deploymentConfig.Type == DeploymentConfigType.Custom))
+            if ((deploymentConfig.Type == DeploymentConfigType.Msi) || (deploymentConfig.Type == DeploymentConfigType.Script))
             {
                 var scriptDeploymentConfig = this.deploymentConfig as ScriptDeploymentConfig;
                 scriptDeploymentConfig.InstallationProgram = this.textBoxInstallCommand.Text;
@@ -184,7 +186,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             this.labelWarning.Text = string.IsNullOrEmpty(this.deploymentConfig.Warning) ? string.Empty : this.deploymentConfig.Warning;
             this.imageWarning.Visible = !string.IsNullOrEmpty(this.deploymentConfig.Warning);
 
-            if ((deploymentConfig.Type == DeploymentConfigType.PowerShell) || (deploymentConfig.Type == DeploymentConfigType.Custom))
+            if ((deploymentConfig.Type == DeploymentConfigType.Msi) || (deploymentConfig.Type == DeploymentConfigType.Script))
             {
                 this.groupBoxPrograms.Visible = true;
                 this.groupBoxDetectionMethod.Visible = true;
@@ -337,7 +339,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
         private bool InputControlsAreValid()
         {
-            if ((this.deploymentConfig.Type == DeploymentConfigType.PowerShell) || (this.deploymentConfig.Type == DeploymentConfigType.Custom))
+            if ((this.deploymentConfig.Type == DeploymentConfigType.Msi) || (this.deploymentConfig.Type == DeploymentConfigType.Script))
             {
                 bool success = true;
                 // &= does not short-circuit, so every field is checked and gets its error marker

@@ -101,6 +101,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         private void GenerateLauncherConfig()
         {
             var generateConfig = new GenerateConfig();
+            cachePrepareLauncherConfig.GeneratedConfigFiles.Clear();
 
             // Every editor in a row shares one GenerateConfig, so the properties of all six tasks
             // end up in the same object before CreateXml writes it.
@@ -131,9 +132,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
                 generateConfig.LauncherConfigFileName = LauncherConfigFileName;
                 generateConfig.CreateXml(LauncherConfigFileName);
-                // The list is cleared on every pass, so after the loop it holds only the file
-                // written for the last deployment type.
-                cachePrepareLauncherConfig.GeneratedConfigFiles.Clear();
+                // The list is cleared once before the loop, so it names every file written.
                 cachePrepareLauncherConfig.GeneratedConfigFiles.Add(LauncherConfigFileName);
             }
         }

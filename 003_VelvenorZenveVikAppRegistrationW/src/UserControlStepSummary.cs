@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using Velvenor.ZenveVik.App.Common;
 using Velvenor.ZenveVik.App.Sccm;
 using IOPath = System.IO.Path;
+using AbstractDetectionMethod = Velvenor.ZenveVik.App.Common.AbstractDetectionMethod;
+using CustomRequirement = Velvenor.ZenveVik.App.Common.CustomRequirement;
+using RegistryDetectionMethod = Velvenor.ZenveVik.App.Common.RegistryDetectionMethod;
 using System.IO;
 
 namespace Velvenor.ZenveVik.App.RegistrationWizard
