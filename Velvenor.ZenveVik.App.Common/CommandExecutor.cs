@@ -11,7 +11,8 @@ namespace Velvenor.ZenveVik.App.Common
         public event NewStateDelegate OnNewState;
 
         /// <summary>
-        /// Throws when the process fails to run or its exit code is not accepted.
+        /// Throws a ZenveVikAppException when the process fails to run or its exit code is not
+        /// accepted.
         /// </summary>
         public void ExecuteCustomCommand(CustomCommand command, IAppEnvironment appEnvironment)
         {
@@ -22,10 +23,18 @@ namespace Velvenor.ZenveVik.App.Common
 
             OnNewState?.Invoke(ProcessState.Executing, string.Format("{0} {1}", appEnvironment.Expand(command.FileName), appEnvironment.Expand(command.Arguments)));
             var process = new CustomProcess(command.FileName, command.Arguments, command.Timeout, command.SuccessExitCodes);
-            int exitCode = process.Exec(appEnvironment);
+            int exitCode;
+            try
+            {
+                exitCode = process.Exec(appEnvironment);
+            }
+            catch (Exception e)
+            {
+                throw new ZenveVikAppException(ZenveVikAppExceptionType.CommandFailed, e.Message, e);
+            }
             if (!process.ValidateExitCode(exitCode))
             {
-                throw new InvalidOperationException(string.Format("The command '{0}' ended with the exit code {1}.", command.FileName, exitCode));
+                throw new ZenveVikAppException(ZenveVikAppExceptionType.CommandFailed, string.Format("The command '{0}' ended with the exit code {1}.", command.FileName, exitCode), null);
             }
         }
     }

@@ -168,5 +168,13 @@ namespace Velvenor.ZenveVik.App.Common
         collectionDeploymentExistsAlready,
         collectionDeploymentOnExistingCollection,
         optional,
+        CollectionStepTitle,
+        CollectionUser,
+        CollectionDevice,
+        CollectionRequired,
+        CollectionAvailable,
+        CollectionName,
+        CollectionExisting,
+        RegisterStepTitle,
     }
 }

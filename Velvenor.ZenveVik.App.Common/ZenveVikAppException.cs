@@ -7,6 +7,7 @@ namespace Velvenor.ZenveVik.App.Common
         CopyFailed = 0,
         RegisterAppFailed,
         ConfigurationFileReadingFailed,
+        CommandFailed,
     }
 
     public class ZenveVikAppException : Exception
