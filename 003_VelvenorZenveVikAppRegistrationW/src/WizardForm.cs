@@ -39,14 +39,20 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 MessageBox.Show(this, status.Message);
             }
 
-            if (step != null && !this.panelStep.Controls.Contains(step))
+            if (!this.panelStep.Controls.Contains(step))
             {
                 this.panelStep.Controls.Clear();
                 step.Dock = DockStyle.Fill;
                 this.panelStep.Controls.Add(step);
                 this.labelTitle.Text = step.Title;
             }
-            this.ShowCommands(step == null ? new List<Cmd> { Cmd.Close } : step.NextCommands);
+            // The last step offers Close besides its own commands.
+            var commands = new List<Cmd>(step.NextCommands);
+            if (this.stepController.IsLastStep())
+            {
+                commands.Add(Cmd.Close);
+            }
+            this.ShowCommands(commands);
         }
 
         /// <summary>
@@ -83,7 +89,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             this.Controls.Add(this.panelStep);
             this.Controls.Add(panelButtons);
             this.Controls.Add(this.labelTitle);
-            this.ClientSize = new Size(640, 560);
+            this.ClientSize = new Size(800, 680);
             this.Text = "Registration Wizard";
             this.ResumeLayout(false);
         }
