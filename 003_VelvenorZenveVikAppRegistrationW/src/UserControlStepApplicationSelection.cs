@@ -107,6 +107,10 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         listBoxApplication.SelectedItem = productInfo.DisplayName;
                     }
                 }
+
+                // Mono raises no SelectedIndexChanged when a new DataSource empties the list, so
+                // the pick is taken from the list here too.
+                ApplicationListBoxSelectedIndexChanged(listBoxApplication, EventArgs.Empty);
             }
         }
 
