@@ -51,12 +51,18 @@ namespace Velvenor.ZenveVik.App.Common
         }
 
         /// <summary>
-        /// Folders whose names are not product names are left out.
+        /// Folders whose names are not product names are left out; a manufacturer without a
+        /// folder has none.
         /// </summary>
         public static IEnumerable<ProductInfo> ListProductInfos(string root, string manufacturer)
         {
             var products = new List<ProductInfo>();
-            foreach (var directory in Directory.GetDirectories(Path.Combine(root, manufacturer)))
+            string manufacturerDirectory = Path.Combine(root, manufacturer);
+            if (!Directory.Exists(manufacturerDirectory))
+            {
+                return products;
+            }
+            foreach (var directory in Directory.GetDirectories(manufacturerDirectory))
             {
                 try
                 {
