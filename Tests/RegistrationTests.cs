@@ -86,6 +86,31 @@ namespace Tests
         }
 
         [Fact]
+        public void WizardRegisterStepAddsCollectionsToSelectedApplication()
+        {
+            RegisterFromCommandLine(site.MakePackage("Acme_Tool_1.0_001", "Msi_ML_X86/Tool.msi"), "USWR");
+            var cacheManager = new CacheManager();
+            ((CacheSccmSite)cacheManager.GetCache(CacheType.StepSccmSite)).SccmSite = site.Config.SccmSites.Single();
+            ((CacheApplicationSelection)cacheManager.GetCache(CacheType.StepApplicationSelection)).SelectedApplication = new ProductInfo("Acme", "Tool", "1.0", "001");
+            ((CacheCollection)cacheManager.GetCache(CacheType.StepCollection)).Collections = new[]
+            {
+                new CollectionCommand(CollectionType.Device, false, "DSWA Acme Tool", CollectionAction.Install, false, false) { CreateCollection = true },
+                new CollectionCommand(CollectionType.User, true, "USWR Acme Tool Uninstall", CollectionAction.Uninstall, false, false) { IsNew = false, ForceDeploy = true },
+            };
+
+            // The site page has connected the wizard's proxy.
+            var step = new UserControlStepRegister(StepType.StepRegister, site.Config, cacheManager, site.Connect(), false);
+            step.Init();
+            for (int i = 0; i < 300 && !step.NextCommands.Contains(Cmd.Next); i++)
+            {
+                Thread.Sleep(100);
+            }
+
+            Assert.Equal(LanguageManager.GetString(MLExpression.IF_COLLECTIONS_ADDED), ((CacheRegister)cacheManager.GetCache(CacheType.StepRegister)).Status);
+            Assert.True(site.Connect().IsDeploymentExisting("Acme Tool 1.0 001", "DSWA Acme Tool"));
+        }
+
+        [Fact]
         public void CollectionSetCreatesNewCollectionsAndDeploysToExistingOnes()
         {
             var proxy = site.Connect();

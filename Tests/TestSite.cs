@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using Velvenor.ZenveVik.App.Common;
 using Velvenor.ZenveVik.App.Sccm;
+using Xunit;
+
+// Wizard pages are made by several tests, and libgdiplus does not bear them on parallel threads.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -34,6 +38,8 @@ namespace Tests
   <UserCollections LimitingCollection='All Users' RequiredNamePattern='USWR %Manufacturer% %ProductName%{{0}}' AvailableNamePattern='USWA %Manufacturer% %ProductName%{{0}}' />
   <DeviceCollections LimitingCollection='All Systems' RequiredNamePattern='DSWR %Manufacturer% %ProductName%{{0}}' AvailableNamePattern='DSWA %Manufacturer% %ProductName%{{0}}' />
   <MsiConfiguration><ReturnCode Value='0' Type='Success' /><ReturnCode Value='3010' Type='SoftReboot' /></MsiConfiguration>
+  <LauncherRegistration WorkDirectory='{0}/work' Manufacturer='Velvenor' ProductName='Launcher' ProductVersionDownloadPath='file://{0}/version.txt'
+                        PathRegistry='SOFTWARE\Velvenor' CollectionCode='DSWR' LogDirectory='C:\Logs'><CustomParam>A=1</CustomParam></LauncherRegistration>
 </ZenveVikApp>", Root, HostName));
             Config = new ConfigManager(file);
         }
