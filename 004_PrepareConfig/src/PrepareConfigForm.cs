@@ -73,8 +73,9 @@ namespace PrepareConfig
                     textBoxPackageDirectory.Text = PackageDirectory;
                     DirSearch(PackageDirectory);
                     GetLauncherConfig(PackageDirectory);
-                    // Tabs are only ever added here, never removed, so choosing a second package
-                    // adds its tabs next to those of the first.
+                    // The tabs of a package chosen before are removed, so only this package's
+                    // tabs are shown.
+                    tabControlPrepareConfig.TabPages.Clear();
                     foreach (ConfigFile configFile in ConfigFileList)
                     {
                         CreateTab(configFile);
