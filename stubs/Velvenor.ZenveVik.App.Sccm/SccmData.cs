@@ -33,16 +33,10 @@ namespace Velvenor.ZenveVik.App.Sccm
     {
         protected AbstractDeploymentData(string applicationName, string name, int architecture, int primaryDeviceCondition, IEnumerable<string> cultures, IEnumerable<CustomRequirement> customRequirements, bool persistContentInClientCache)
         {
-            ApplicationName = applicationName;
             Name = name;
-            Architecture = architecture;
-            Cultures = cultures;
         }
 
-        public string ApplicationName { get; private set; }
         public string Name { get; private set; }
-        public int Architecture { get; private set; }
-        public IEnumerable<string> Cultures { get; private set; }
     }
 
     public class ScriptDeploymentData : AbstractDeploymentData

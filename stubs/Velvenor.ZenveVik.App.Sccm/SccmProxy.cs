@@ -24,7 +24,7 @@ namespace Velvenor.ZenveVik.App.Sccm
     {
         private string stateFile;
 
-        public static string StateDirectory => Environment.GetEnvironmentVariable("ZENVEVIK_SITE_DIRECTORY") ?? Path.Combine(Path.GetTempPath(), "zenvevik-site");
+        private static string StateDirectory => Environment.GetEnvironmentVariable("ZENVEVIK_SITE_DIRECTORY") ?? Path.Combine(Path.GetTempPath(), "zenvevik-site");
 
         /// <summary>
         /// An empty host name is refused.
