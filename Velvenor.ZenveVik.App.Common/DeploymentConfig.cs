@@ -45,7 +45,6 @@ namespace Velvenor.ZenveVik.App.Common
         Failure,
         SoftReboot,
         HardReboot,
-        FastRetry,
     }
 
     public class ReturnCode

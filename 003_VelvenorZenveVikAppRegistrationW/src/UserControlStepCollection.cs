@@ -60,7 +60,6 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             this.cache.Collections = collections;
             this.cache.UserTargeted = this.radioButtonUser.Checked;
             this.cache.SoftwareRequired = this.radioButtonRequired.Checked;
-            this.cache.Modified = true;
             return new Status(true);
         }
 
