@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Velvenor.ZenveVik.App.Common;
+using Velvenor.ZenveVik.App.CreateFolder;
 using Velvenor.ZenveVik.App.ProcessExecution;
 using Xunit;
 
@@ -66,6 +68,31 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(productDir, "Script_DE_Full_X64", "Deploy.cmd")));
             Assert.Equal(string.Format("1.0 {0} {1}/deploy/Acme/Acme_Tool_1.0_001", productDir, root), File.ReadAllText(Path.Combine(root, "out.txt")).Trim());
             Assert.Empty(ApplicationStructureHelper.Create(site.DevelopmentDirectory, product, types, null, null, null));
+        }
+
+        [Fact]
+        public void CreateStaysEnabledOnlyWhileDeploymentTypesAreListed()
+        {
+            using (var form = new CreateFolderForm(WriteConfig("")))
+            {
+                form.Show();
+                var list = (ListView)form.Controls.Find("listViewDeploymentTypes", true).Single();
+                list.Items.Add("Msi");
+                list.Items.Add("Script");
+                foreach (var name in new[] { "textBoxManufacturer", "textBoxProductName", "textBoxProductVersion", "textBoxPackageVersion" })
+                {
+                    form.Controls.Find(name, true).Single().Text = "A";
+                }
+                var create = form.Controls.Find("buttonCreateFolders", true).Single();
+                var delete = (Button)form.Controls.Find("buttonDeleteDeployment", true).Single();
+
+                list.Items[0].Selected = true;
+                delete.PerformClick();
+                Assert.True(create.Enabled);
+                list.Items[0].Selected = true;
+                delete.PerformClick();
+                Assert.False(create.Enabled);
+            }
         }
 
         [Fact]

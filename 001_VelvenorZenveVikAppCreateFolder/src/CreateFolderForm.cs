@@ -140,6 +140,7 @@ namespace Velvenor.ZenveVik.App.CreateFolder
         {
             (from ListViewItem item in this.listViewDeploymentTypes.Items where item.Selected
                 select item.Index).OrderByDescending(T => T).ToList().ForEach(T => this.listViewDeploymentTypes.Items.RemoveAt(T));
+            this.HandleControls();
 
             this.buttonAddDeployment.Focus();
         }
