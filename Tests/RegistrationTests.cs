@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Velvenor.ZenveVik.App.Common;
 using Velvenor.ZenveVik.App.RegistrationWizard;
 using Velvenor.ZenveVik.App.Sccm;
@@ -83,6 +84,31 @@ namespace Tests
 
             Assert.Equal(LanguageManager.GetString(MLExpression.RegistrationWasSuccessful), ((CacheRegister)cacheManager.GetCache(CacheType.StepRegister)).Status);
             Assert.True(site.Connect().IsDeploymentExisting("Acme Tool 1.0 001", "DSWR Acme Tool"));
+        }
+
+        [Fact]
+        public void AnotherPackageChosenAfterBackGetsItsOwnDeploymentTypes()
+        {
+            string first = site.MakePackage("Acme_Tool_1.0_001", "Msi_ML_X86/Tool.msi");
+            site.MakePackage("Acme_Tool_1.1_001", "Msi_DE_X64/Tool.msi");
+            var cacheManager = new CacheManager();
+            ((CacheSccmSite)cacheManager.GetCache(CacheType.StepSccmSite)).SccmSite = site.Config.SccmSites.Single();
+            ((CacheApplication)cacheManager.GetCache(CacheType.StepApplication)).PathApplication = first;
+            var cache = (CacheDeploymentType)cacheManager.GetCache(CacheType.StepDeploymentType);
+            var factory = new RegisterApplicationStepFactory(site.Config, new ProductVariableResolver(site.Config), cacheManager, site.Connect());
+
+            Assert.True(factory.CreateStep(StepType.StepApplication).DoValidate().Success);
+            Assert.True(factory.CreateStep(StepType.StepDeploymentType).DoValidate().Success);
+            var edited = cache.DeploymentConfigs;
+            Assert.True(factory.CreateStep(StepType.StepApplication).DoValidate().Success);
+            Assert.Same(edited, cache.DeploymentConfigs);
+
+            var application = factory.CreateStep(StepType.StepApplication);
+            var version = (ComboBox)application.Controls.Find("cbxProductVersion", true).Single();
+            version.SelectedIndex = version.FindStringExact("1.1");
+            Assert.True(application.DoValidate().Success);
+            Assert.True(factory.CreateStep(StepType.StepDeploymentType).DoValidate().Success);
+            Assert.Equal(new[] { "Msi_DE_X64" }, cache.DeploymentConfigs.Select(x => x.Join('_')));
         }
 
         [Fact]

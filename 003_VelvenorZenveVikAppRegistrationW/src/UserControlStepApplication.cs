@@ -98,6 +98,14 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                     return new Status(false, LanguageManager.GetString(MLExpression.App_Registration_Wizard_Application_AppExists));
                 }
 
+                // Another package than the cached one: the deployment type and supersedence steps
+                // must not reuse what they cached for the old one.
+                if (this.cacheApplication.PathApplication != pathApplication)
+                {
+                    this.CacheManager.GetCache(CacheType.StepDeploymentType).Clear();
+                    this.CacheManager.GetCache(CacheType.StepSupersedence).Clear();
+                }
+
                 // Cache application.
                 this.cacheApplication.ProductInfo = productInfo;
                 this.cacheApplication.PathApplication = pathApplication;
