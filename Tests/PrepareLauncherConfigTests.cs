@@ -12,6 +12,7 @@ namespace Tests
     public class PrepareLauncherConfigTests : IDisposable
     {
         private readonly TestSite site = new TestSite();
+        private readonly CacheManager cacheManager = new CacheManager();
 
         public void Dispose()
         {
@@ -20,7 +21,6 @@ namespace Tests
 
         private UserControlStepPrepareLauncherConfig CreateStep(string path)
         {
-            var cacheManager = new CacheManager();
             ((CacheSccmSite)cacheManager.GetCache(CacheType.StepSccmSite)).SccmSite = site.Config.SccmSites.Single();
             var cacheApplication = (CacheApplication)cacheManager.GetCache(CacheType.StepApplication);
             cacheApplication.PathApplication = path;
@@ -42,7 +42,9 @@ namespace Tests
             Assert.Equal(new[] { "setup.msi", "/qn" }, new[] { msi.installTask.fileName, msi.installTask.arguments.value });
             Assert.Equal(string.Empty, msi.preInstallTask.fileName);
             Assert.Equal("install.cmd", new GenerateConfig().GetXml(Path.Combine(path, "Script_DE_X64", "launcherConfig.xml")).uninstallTask.fileName);
-            Assert.Equal(2, ((CachePrepareLauncherConfig)step.GetType().GetField("cachePrepareLauncherConfig", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(step)).GeneratedConfigFiles.Count);
+            // Back from the summary and Next again build the step anew on the same caches.
+            Assert.True(CreateStep(path).DoValidate().Success);
+            Assert.Equal(2, ((CachePrepareLauncherConfig)cacheManager.GetCache(CacheType.StepPrepareLauncherConfig)).GeneratedConfigFiles.Count);
         }
 
         [Fact]

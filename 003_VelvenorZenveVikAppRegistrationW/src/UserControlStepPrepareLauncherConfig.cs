@@ -161,6 +161,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 }
 
                 this.tabContainer.TabPages.Clear();
+                cachePrepareLauncherConfig.UserControlList.Clear();
                 // With no deployment types the tab control stays hidden and the "no deployment
                 // types" label stays visible, as set in InitializeComponent.
                 if (deploymentConfigs.Count > 0)
@@ -262,8 +263,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         tabPage.Controls.Add(tabCon);
                         tabCon.Dock = DockStyle.Fill;
 
-                        // UserControlList is appended to and never cleared here, so building this
-                        // step again adds another set of editors for each deployment type.
+                        // UserControlList is emptied with the tabs above, so it holds the editors
+                        // of the step now shown.
                         cachePrepareLauncherConfig.UserControlList.Add(luConfigUsctrl);
                         Files.Clear();
                     }
@@ -357,7 +358,6 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             // panelDeploymentTypes
             // 
             this.panelDeploymentTypes.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.panelDeploymentTypes.AutoSize = true;
             this.panelDeploymentTypes.Controls.Add(this.labelErrorMessage);
             this.panelDeploymentTypes.Controls.Add(this.tabContainer);
             this.panelDeploymentTypes.Location = new Point(3, 19);

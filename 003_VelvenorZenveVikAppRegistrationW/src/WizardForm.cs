@@ -89,7 +89,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             this.Controls.Add(this.panelStep);
             this.Controls.Add(panelButtons);
             this.Controls.Add(this.labelTitle);
-            this.ClientSize = new Size(800, 680);
+            this.ClientSize = new Size(1100, 720);
             this.Text = "Registration Wizard";
             this.ResumeLayout(false);
         }
