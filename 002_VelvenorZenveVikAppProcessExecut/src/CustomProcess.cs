@@ -81,6 +81,9 @@ namespace Velvenor.ZenveVik.App.ProcessExecution
                         process.WaitForExit();
                         throw new TimeoutException(string.Format("Script execution timeout reached. The process was killed: ExitCode='{0}'", process.ExitCode));
                     }
+                    // The timed wait may return before the output readers are drained; this
+                    // wait returns once the last output and error lines were logged.
+                    process.WaitForExit();
 
                     Log.InfoFormat("Script process completed successfully: ExitCode='{0}'", process.ExitCode);
                     exitCode = process.ExitCode;
