@@ -62,6 +62,12 @@ namespace Tests
             string deployed = Path.Combine(site.Root, "deploy", "Velvenor", "Velvenor_Launcher_2.4.1_001");
             Assert.Equal("x64", File.ReadAllText(Path.Combine(deployed, "Msi_ML_X64", "LauncherSetup_X64.msi")));
             Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(site.Root, "work")));
+
+            // The same version again: the site refuses the application, and the step says so.
+            var again = new UserControlStepRegister(StepType.StepRegister, site.Config, cacheManager, new SccmProxy(), true);
+            again.Init();
+            WaitForNext(again);
+            Assert.Equal("Register Launcher failed", ((CacheRegister)cacheManager.GetCache(CacheType.StepRegister)).Status);
         }
 
         [Fact]
@@ -84,6 +90,22 @@ namespace Tests
             Assert.Equal("Velvenor Launcher 2.5.0 001", ((ProductInfo)typeof(UserControlLauncherVersion).GetMethod("CreateTargetProductInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { typeof(ProductInfo), typeof(string) }, null)
                 .Invoke(page, new object[] { cache.RegisteredProductInfo, "2.5.0" })).DisplayName);
             Assert.Equal(LanguageManager.GetString(MLExpression.UC_LAUNCHER_VERSION_INVALID_FILE), readFileName.Invoke(page, new object[] { "/x/Launcher.zip" }));
+        }
+
+        [Fact]
+        public void VersionPageOffersNoNextForASiteWhoseRegistrationsCannotBeRead()
+        {
+            File.WriteAllText(Path.Combine(site.Root, "version.txt"), "2.4.1;http://127.0.0.1/Launcher-Setup-2.4.1.zip");
+            Directory.CreateDirectory(Path.Combine(site.Root, "deploy", "Velvenor", "Velvenor_Launcher_2.4.1_004"));
+            string file = Path.Combine(site.Root, "two-sites.xml");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(site.Root, "config.xml")).Replace("</SccmSites>", "<SccmSite DisplayName='Other' HostName='other' /></SccmSites>"));
+            var page = new UserControlLauncherVersion(StepType.StepLauncherVersion, new ConfigManager(file), new CacheManager(), new SccmProxy(), new ProductVariableResolver(site.Config));
+            page.Init();
+            Assert.Contains(Cmd.Next, page.NextCommands);
+
+            ((System.Windows.Forms.ComboBox)page.Controls.Find("cbxSccmSite", true).Single()).SelectedIndex = 1;
+
+            Assert.DoesNotContain(Cmd.Next, page.NextCommands);
         }
 
         [Fact]

@@ -51,8 +51,12 @@ namespace Tests
         public void StepStopsOnDeploymentTypeWithoutLauncherConfig()
         {
             string path = site.MakePackage("Acme_Tool_1.0_001", "Msi_ML_X86/setup.msi");
+            // Nor does it take the launcher config of a folder whose name ends in this one's.
+            string suffixPath = site.MakePackage("Acme_Tool_1.0_002", "Msi_ML_X86/setup.msi", "Script_Msi_ML_X86/setup.msi");
+            File.WriteAllText(Path.Combine(suffixPath, "Script_Msi_ML_X86", "launcherConfig.xml"), "<launcherConfig><installTask fileName='setup.msi' /></launcherConfig>");
 
             Assert.False(CreateStep(path).DoValidate().Success);
+            Assert.False(CreateStep(suffixPath).DoValidate().Success);
         }
 
         [Fact]
@@ -74,7 +78,7 @@ namespace Tests
             Assert.Equal("sub/setup.msi", select("sub/setup.msi"));
             Assert.Equal(string.Empty, select(null));
             Assert.Throws<Exception>(() => select("RunLauncher.exe"));
-            Assert.Throws<Exception>(() => select("setup.MSI"));
+            Assert.Equal("setup.MSI", select("setup.MSI"));
             Assert.Throws<Exception>(() => select("a.mst"));
         }
     }

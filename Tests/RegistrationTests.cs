@@ -112,6 +112,20 @@ namespace Tests
         }
 
         [Fact]
+        public void DeploymentTypesOfOneDisplayNameGetATabEach()
+        {
+            string path = site.MakePackage("Acme_Tool_1.0_001", "Msi_ML_X86/Tool.msi", "msi_ML_x86/Other.msi");
+            var cacheManager = new CacheManager();
+            ((CacheSccmSite)cacheManager.GetCache(CacheType.StepSccmSite)).SccmSite = site.Config.SccmSites.Single();
+            ((CacheApplication)cacheManager.GetCache(CacheType.StepApplication)).PathApplication = path;
+            var factory = new RegisterApplicationStepFactory(site.Config, new ProductVariableResolver(site.Config), cacheManager, site.Connect());
+
+            Assert.True(factory.CreateStep(StepType.StepApplication).DoValidate().Success);
+            Assert.True(factory.CreateStep(StepType.StepDeploymentType).DoValidate().Success);
+            Assert.Equal(2, ((CacheDeploymentType)cacheManager.GetCache(CacheType.StepDeploymentType)).DeploymentConfigs.Count());
+        }
+
+        [Fact]
         public void WizardRegisterStepAddsCollectionsToSelectedApplication()
         {
             RegisterFromCommandLine(site.MakePackage("Acme_Tool_1.0_001", "Msi_ML_X86/Tool.msi"), "USWR");

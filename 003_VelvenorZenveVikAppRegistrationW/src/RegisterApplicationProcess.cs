@@ -314,6 +314,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 Image icon = GetIconIfExists(productInfo);
 
                 string applicationId = sccmProxy.AddApplication(applicationData, icon, deploymentData.ToArray());
+                // Releases the image and the file it was loaded from.
+                icon?.Dispose();
                 RaiseNewStateEvent(ProcessState.Running, LanguageManager.GetString(MLExpression.RegisteringPkgDistributingPp));
                 // Distribution is requested only after AddApplication has returned the application
                 // id.
@@ -342,6 +344,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         [DllImport("shell32.dll", EntryPoint = "ExtractAssociatedIcon")]
         static extern IntPtr ExtractAssociatedIcon(IntPtr hInst, StringBuilder lpIconPath,
             out ushort lpiIcon);
+
+        [DllImport("user32.dll")]
+        static extern bool DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// Looks in DevelopmentDirectory\Manufacturer\&lt;product parts joined by '_'&gt;\Source,
@@ -388,6 +393,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 // Only the first match is used when several files exist.
                 IntPtr hIcon = ExtractAssociatedIcon(IntPtr.Zero, new StringBuilder(images.First()), out ushort _);
                 image = System.Drawing.Icon.FromHandle(hIcon).ToBitmap();
+                // The bitmap is a copy, so the handle the shell gave is released.
+                DestroyIcon(hIcon);
             }
 
             return image;

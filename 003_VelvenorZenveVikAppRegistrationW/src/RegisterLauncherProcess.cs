@@ -81,7 +81,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
                         if (launcherPackageOK)
                         {
-                            RegisterApplication();
+                            launcherPackageOK = RegisterApplication();
                         }
                     }
                 }
@@ -312,11 +312,17 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             return copyLauncherOk;
         }
 
-        private void RegisterApplication()
+        /// <summary>
+        /// True only when the registration reported that it finished successfully.
+        /// </summary>
+        private bool RegisterApplication()
         {
+            bool registered = false;
             var registerApplicationProcess = new RegisterApplicationProcess(configManager, cacheManager, sccmProxy, collectionSetFactory);
             registerApplicationProcess.OnNewState += RaiseNewStateEvent;
+            registerApplicationProcess.OnNewState += (state, message) => registered |= state == ProcessState.FinishedSuccessfully;
             registerApplicationProcess.Start(true);
+            return registered;
         }
 
         private void DeleteTemporaryFiles(string pathLauncherPackage, string pathLauncherDirectory)

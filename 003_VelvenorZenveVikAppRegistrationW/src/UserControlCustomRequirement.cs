@@ -31,9 +31,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             var selectedOption = customRequirement.Options.SelectedOption;
             if (selectedOption != null)
             {
-                // FindString matches by prefix and returns -1 when nothing matches, which leaves
-                // the box with no selection.
-                this.selectorRequirementValue.SelectedIndex = this.selectorRequirementValue.FindString(selectedOption.Name.ToString());
+                // FindStringExact matches the whole name and returns -1 when nothing matches,
+                // which leaves the box with no selection.
+                this.selectorRequirementValue.SelectedIndex = this.selectorRequirementValue.FindStringExact(selectedOption.Name.ToString());
             }
             else
             {

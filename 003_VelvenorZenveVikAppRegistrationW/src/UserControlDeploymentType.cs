@@ -356,8 +356,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             }
             else
             {
-                // App-V types have no required text fields here, so they always pass.
-                return true;
+                // App-V types have no required text fields here; only the language choice is
+                // checked.
+                return this.ValidateLanguage();
             }
         }
 

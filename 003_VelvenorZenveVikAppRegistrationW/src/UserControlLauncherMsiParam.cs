@@ -73,11 +73,10 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                     LanguageManager.GetString(MLExpression.ThisFieldMustNotBeEmpty)));
             }
 
-            // Blank lines are dropped, but a line of only spaces is kept as an empty string after
-            // Trim.
+            // Lines are trimmed, then blank ones, spaces only included, are dropped.
             List<string> customParams = txtbxCustomParam.Lines
-                .Where(x => !string.IsNullOrEmpty(x))
-                .Select(x => x.Trim()).ToList();
+                .Select(x => x.Trim())
+                .Where(x => !string.IsNullOrEmpty(x)).ToList();
 
             foreach (var param in customParams)
             {

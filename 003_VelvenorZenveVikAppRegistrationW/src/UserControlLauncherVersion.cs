@@ -279,7 +279,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
         /// <summary>
         /// Any failure, including a site that is not set, becomes the message shown in red instead
-        /// of a version.
+        /// of a version, and the registration found for a site before is forgotten.
         /// </summary>
         private string GetRegisteredProductVersion()
         {
@@ -290,6 +290,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             }
             catch (Exception ex)
             {
+                this.registeredProductVersion = null;
                 getRegisteredProductVersionError = ex.Message;
                 UserControlLauncherVersion.Log.Warn("Getting registered product version failed.");
                 UserControlLauncherVersion.Log.Debug(string.Empty, ex);

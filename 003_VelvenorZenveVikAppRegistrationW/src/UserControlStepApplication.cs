@@ -425,7 +425,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                             //Select the distinct and sorted (data) package versions which match with the other details.
                             IEnumerable<string> packageVersions = productInfos.OrderByDescending(x => x.CreationTimeUtc)
                                                                     .Where(x => x.ProductName.Equals(productName, StringComparison.InvariantCultureIgnoreCase)
-                                                                        && x.ProductVersion.Equals(productVersion))
+                                                                        && x.ProductVersion.Equals(productVersion, StringComparison.InvariantCultureIgnoreCase))
                                                                     .Select(x => x.PackageVersion)
                                                                     .Distinct(StringComparer.InvariantCultureIgnoreCase);
                             foreach (String packageVersion in packageVersions)

@@ -136,14 +136,13 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         // defaults or another variant.
                         if (deploymentConfig.Requirements.CustomRequirements.Count() == 0)
                         {
-                            deploymentConfig.Requirements.CustomRequirements = ConfigManager.CustomRequirements.Select(x => x.Clone());
+                            deploymentConfig.Requirements.CustomRequirements = ConfigManager.CustomRequirements.Select(x => x.Clone()).ToList();
                         }
 
-                        // The display name is both tab key and text, and the page is looked up by
-                        // that key, so two variants with the same display name would resolve to
-                        // the same page.
+                        // The display name is both tab key and text; the page just added is the
+                        // last one, so two variants with the same display name get a page each.
                         tabContainer.TabPages.Add(deploymentConfig.DisplayName, deploymentConfig.DisplayName);
-                        var tabPage = tabContainer.TabPages[deploymentConfig.DisplayName];
+                        var tabPage = tabContainer.TabPages[tabContainer.TabPages.Count - 1];
 
                         var deploymentTypeControl = new UserControlDeploymentType(deploymentConfig, ConfigManager.Languages);
                         tabPage.Controls.Add(deploymentTypeControl);

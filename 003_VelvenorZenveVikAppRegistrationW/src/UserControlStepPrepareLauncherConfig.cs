@@ -177,7 +177,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         if (deploymentConfig.Requirements.CustomRequirements.Count() == 0)
                         {
                             deploymentConfig.Requirements.CustomRequirements =
-                                this.ConfigManager.CustomRequirements.Select(x => x.Clone());
+                                this.ConfigManager.CustomRequirements.Select(x => x.Clone()).ToList();
                         }
                         var deployDisplayName = deploymentConfig.DisplayName;
                         // The folder name is the display name with spaces turned into underscores,
@@ -195,10 +195,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         var roadmap = generateConfig.GetXml(xmlfileName);
 
                         this.tabContainer.TabPages.Add(deploymentConfig.DisplayName, deploymentConfig.DisplayName);
-                        // The tab was added with its display name as key, so it is looked up by
-                        // that key; two deployment types sharing a display name would resolve to
-                        // the same tab.
-                        var tabPage = this.tabContainer.TabPages[deploymentConfig.DisplayName];
+                        // The tab just added is the last one, so two deployment types sharing a
+                        // display name get a tab each.
+                        var tabPage = this.tabContainer.TabPages[this.tabContainer.TabPages.Count - 1];
                         var tabCon = new TabControl();
                         tabCon.Width = tabContainer.Width;
                         tabCon.Height = tabContainer.Height;
@@ -280,7 +279,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         }
 
         /// <summary>
-        /// Returns the first file whose path contains "&lt;deployFolder&gt;\launcherConfig.xml", or
+        /// Returns the first file whose path ends in "\&lt;deployFolder&gt;\launcherConfig.xml", or
         /// an empty string if none does.
         /// </summary>
         public string GetLauncherConfig(string deployFolder)
@@ -291,7 +290,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             LauncherConfigList.Clear();
             foreach (var file in Files)
             {
-                if (file.Contains(LauncherConfig))
+                if (file.EndsWith(Path.DirectorySeparatorChar + LauncherConfig))
                 {
                     return file;
                 }

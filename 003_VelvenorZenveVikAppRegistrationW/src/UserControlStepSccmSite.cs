@@ -111,9 +111,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             {
                 if (this.cache.SccmSite != null)
                 {
-                    // If the cached site's name is no longer in the list, FindString returns -1
-                    // and nothing is selected.
-                    this.selectorSccmSite.SelectedIndex = this.selectorSccmSite.FindString(this.cache.SccmSite.DisplayName);
+                    // If the cached site's name is no longer in the list, FindStringExact returns
+                    // -1 and nothing is selected.
+                    this.selectorSccmSite.SelectedIndex = this.selectorSccmSite.FindStringExact(this.cache.SccmSite.DisplayName);
                 }
                 else
                 {

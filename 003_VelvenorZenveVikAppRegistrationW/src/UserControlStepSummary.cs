@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Velvenor.ZenveVik.App.Common;
 using Velvenor.ZenveVik.App.Sccm;
 using IOPath = System.IO.Path;
-using AbstractDetectionMethod = Velvenor.ZenveVik.App.Common.AbstractDetectionMethod;
 using CustomRequirement = Velvenor.ZenveVik.App.Common.CustomRequirement;
 using RegistryDetectionMethod = Velvenor.ZenveVik.App.Common.RegistryDetectionMethod;
 using System.IO;
@@ -20,6 +19,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
     /// </summary>
     internal class UserControlStepSummary : UserControlDefault
     {
+        private static readonly log4net.ILog Log = log4net.LogManager.GetLogger(typeof(UserControlStepSummary));
+
         private System.Threading.Thread thread;
 
         private delegate void AddMessageDel(string message);
@@ -148,10 +149,11 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                     Cmd.Cancel,
                 };
             }
-            catch (Exception)
+            catch (Exception e)
             {
                 // Any failure in building or rendering ends the wizard here; only Close is offered
-                // and the tree shows just the log-file message.
+                // and the tree shows just the log-file message, so the cause is logged.
+                Log.Error("Building the launcher registration data failed", e);
                 ClearMessages();
                 AddMessage(LanguageManager.GetString(MLExpression.ErrorLogfile));
 
@@ -220,7 +222,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
                             lstDetectionMethodNode.Add(new TreeNode(string.Format("{0} {1}", LanguageManager.GetString(MLExpression.HivePath), registryDetectionMethod.Key)));
                             lstDetectionMethodNode.Add(new TreeNode(string.Format("{0} {1}", LanguageManager.GetString(MLExpression.HiveValue), registryDetectionMethod.ValueName)));
-                            lstDetectionMethodNode.Add(new TreeNode(string.Format("{0} {1}", LanguageManager.GetString(MLExpression.RegistryDataType), ((AbstractDetectionMethod)registryDetectionMethod).Type)));
+                            lstDetectionMethodNode.Add(new TreeNode(string.Format("{0} {1}", LanguageManager.GetString(MLExpression.RegistryDataType), registryDetectionMethod.ValueKind)));
                             lstDetectionMethodNode.Add(new TreeNode(string.Format("{0} {1}", LanguageManager.GetString(MLExpression.Value), registryDetectionMethod.Value)));
 
                             if (scriptDeploymentConfig.RunProgramAs32BitProcess)
@@ -256,19 +258,19 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         }
                     }
 
-                    // Architecture, primary device and language entries are shown only when set to
-                    // something other than their default.
-                    if (deploymentConfig.Requirements.Architecture != Architecture.Unknown)
+                    // Architecture, primary device and language entries are shown only when
+                    // Requirements is set and they differ from their default.
+                    if (deploymentConfig.Requirements != null && deploymentConfig.Requirements.Architecture != Architecture.Unknown)
                     {
                         lstRequirementNode.Add(new TreeNode(string.Format("{0}: {1}", LanguageManager.GetString(MLExpression.Architecture), ArchitectureFormatter.ToString(deploymentConfig.Requirements.Architecture))));
                     }
 
-                    if (deploymentConfig.Requirements.PrimaryDeviceCondition != PrimaryDeviceCondition.None)
+                    if (deploymentConfig.Requirements != null && deploymentConfig.Requirements.PrimaryDeviceCondition != PrimaryDeviceCondition.None)
                     {
                         lstRequirementNode.Add(new TreeNode(PrimaryDeviceConditionFormatter.ToString(deploymentConfig.Requirements.PrimaryDeviceCondition)));
                     }
 
-                    if (deploymentConfig.Requirements.Iso639LanguageCodes != null && deploymentConfig.Requirements.Iso639LanguageCodes.Count() > 0)
+                    if (deploymentConfig.Requirements != null && deploymentConfig.Requirements.Iso639LanguageCodes != null && deploymentConfig.Requirements.Iso639LanguageCodes.Count() > 0)
                     {
                         var languageCodes = string.Empty;
 

@@ -89,15 +89,15 @@ namespace PrepareConfig
         }
         /// <summary>
         /// Rebuilds ConfigFileList only from paths already collected in Files, so DirSearch must
-        /// run first. The directory argument is not used. A match is a substring test on the full
-        /// path, so a folder whose name contains launcherConfig.xml also makes its files match.
+        /// run first. The directory argument is not used. A match is a file named
+        /// launcherConfig.xml in any letter case.
         /// </summary>
         public void GetLauncherConfig(string directory)
         {
             ConfigFileList.Clear();
             foreach (string file in Files)
             {
-                if (file.Contains("launcherConfig.xml"))
+                if (Path.GetFileName(file).Equals("launcherConfig.xml", StringComparison.OrdinalIgnoreCase))
                 {
                     ConfigFile configFile = new ConfigFile();
                     configFile.FileName = file;

@@ -135,8 +135,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
 
         /// <summary>
         /// Copies the page state into generateConfig, which must be assigned before this call. Any
-        /// failure inside, including a non-string exit code item, is rethrown as the same "no file
-        /// selected" exception, and the original exception is lost.
+        /// failure inside is rethrown as the same "no file selected" exception, and the original
+        /// exception is lost.
         /// </summary>
         public void GetProperties()
         {
@@ -150,8 +150,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
                    checkedListBoxTransforms.CheckedItems.Cast<string>().ToList();
                 generateConfig.InstallTaskPatchList =
                     checkedListBoxPatches.CheckedItems.Cast<string>().ToList(); 
-                // Cast<string> requires every exit code item to be a string. The wired add
-                // handlers store Value.ToString(), and loaded values come from elem.value.
+                // Cast<string> requires every exit code item to be a string. The add handlers
+                // store Value.ToString(), and loaded values come from elem.value.
                 generateConfig.InstallTaskExitCodeList =
                     listBoxExitCodesIT.Items.Cast<string>().ToList();
                 // This passes the same list instance, not a copy, so later edits on this page also
@@ -204,8 +204,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
             List<string> MSPFiles = new List<string>();
             foreach (string file in files)
             {
-                string fileExtension = Path.GetExtension(file);
-                // Extensions are compared case-sensitively, so ".MSI" or ".Msi" files are ignored.
+                string fileExtension = Path.GetExtension(file).ToLowerInvariant();
+                // Extensions are compared ignoring case, so ".MSI" or ".Msi" files are offered too.
                 // Extensions not listed here are dropped.
                 switch (fileExtension)
                 {
@@ -258,7 +258,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
                     // "sub\setup.msi". Config file names are matched against this relative form.
                     // DeployFolder must be set before Init, because string.Contains throws on
                     // null.
-                    string filePart = file.Substring(file.IndexOf(DeployFolder) + DeployFolder.Length + 1);
+                    string filePart = file.Substring(file.IndexOf(DeployFolder) + DeployFolder.Length + (DeployFolder.Length > 0 ? 1 : 0));
                     radioButtonGroupInstallFiles.Controls.Add(CreateRadioButton(filePart));
                 }
             }
@@ -267,7 +267,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
             {
                 if (file.Contains(DeployFolder))
                 {
-                    string filePart = file.Substring(file.IndexOf(DeployFolder) + DeployFolder.Length + 1);
+                    string filePart = file.Substring(file.IndexOf(DeployFolder) + DeployFolder.Length + (DeployFolder.Length > 0 ? 1 : 0));
                     checkedListBoxTransforms.Items.Add(filePart);
                 }
             }
@@ -276,7 +276,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
             {
                 if (file.Contains(DeployFolder))
                 {
-                    string filePart = file.Substring(file.IndexOf(DeployFolder) + DeployFolder.Length + 1);
+                    string filePart = file.Substring(file.IndexOf(DeployFolder) + DeployFolder.Length + (DeployFolder.Length > 0 ? 1 : 0));
                     checkedListBoxPatches.Items.Add(filePart);
                 }
             }
@@ -291,8 +291,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
 
         private void buttonAddExitCodeIT_Click(object sender, EventArgs e)
         {
-            // This stores the decimal Value, while the other add paths store strings.
-            var itemToAdd = numericUpDownExitCode.Value;
+            // Stores the text, as the other add paths do.
+            var itemToAdd = numericUpDownExitCode.Value.ToString();
 
             listBoxExitCodesIT.Items.Add(itemToAdd);
 
@@ -315,7 +315,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
         {
             if (e.KeyData == Keys.Return)
             {
-                var itemToAdd = numericUpDownExitCode.Value;
+                var itemToAdd = numericUpDownExitCode.Value.ToString();
 
                 listBoxExitCodesIT.Items.Add(itemToAdd);
 

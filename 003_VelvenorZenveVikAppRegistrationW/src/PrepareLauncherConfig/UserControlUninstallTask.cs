@@ -111,9 +111,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
                 generateConfig.UninstallTaskFileName = GetCheckedRadioButtonName();
                 generateConfig.UninstallTaskConditionList = UninstallTaskConditionList;
                 generateConfig.UninstallTaskArguments = textBoxArgumentsUT.Text;
-                // Cast<string> requires every list item to be a string. Adding a decimal to this
-                // list makes the cast throw, and that failure is reported as the missing-file
-                // message.
+                // Cast<string> requires every list item to be a string; every add path stores
+                // the value's text.
                 generateConfig.UninstallTaskExitCodeList =
                     listBoxExitCodesUT.Items.Cast<string>().ToList();
             }
@@ -126,14 +125,14 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
 
         /// <summary>
         /// Only .msi, .exe, .cmd, .bat, .vbs and .ps1 files are offered, and RunLauncher.exe is
-        /// left out. The match on the extension is case-sensitive, so ".MSI" is dropped.
+        /// left out. The match on the extension ignores case, so ".MSI" is offered too.
         /// </summary>
         private void FillListBox(List<string> files)
         {
             var validFileNames = new List<string>();
             foreach (string s in files)
             {
-                var fileExtension = System.IO.Path.GetExtension(s);
+                var fileExtension = System.IO.Path.GetExtension(s).ToLowerInvariant();
 
                 switch (fileExtension)
                 {
@@ -170,8 +169,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
                 {
                     // Shows the path relative to the deploy folder. For example,
                     // "C:\d\app\setup.msi" with DeployFolder "C:\d" becomes "app\setup.msi"; the
-                    // +1 skips the separator.
-                    string strippedFilename = s.Substring(s.IndexOf(DeployFolder) + DeployFolder.Length + 1);
+                    // +1 skips the separator, which an empty DeployFolder does not have.
+                    string strippedFilename = s.Substring(s.IndexOf(DeployFolder) + DeployFolder.Length + (DeployFolder.Length > 0 ? 1 : 0));
                     radioButtonGroupInstallFiles.Controls.Add(CreateRadioButton(strippedFilename));
                 }
             }
@@ -232,8 +231,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
             if (e.KeyData == Keys.Return)
             {
                 decimal value = numericUpDownExitCode.Value;
-                // Adds a decimal, not a string, so GetProperties would fail on it.
-                listBoxExitCodesUT.Items.Add(value);
+                // Adds the text, as the other add paths do, so GetProperties can read it.
+                listBoxExitCodesUT.Items.Add(value.ToString());
                 numericUpDownExitCode.Focus();
             }
         }
