@@ -63,9 +63,9 @@ namespace Velvenor.ZenveVik.App.CreateFolder
         /// </summary>
         private void InitComboboxRootPath()
         {
-            foreach (var safeSite in configManager.SccmSites)
+            foreach (var site in configManager.SccmSites)
             {
-                this.selectorRootPath.Items.Add(safeSite.DisplayName);
+                this.selectorRootPath.Items.Add(site.DisplayName);
             }
 
             if (this.selectorRootPath.Items.Count > 0)
@@ -139,7 +139,7 @@ namespace Velvenor.ZenveVik.App.CreateFolder
         private void ButtonDeleteDeploymentClicked(object sender, EventArgs e)
         {
             (from ListViewItem item in this.listViewDeploymentTypes.Items where item.Selected
-                select item.Index).OrderByDescending(T => T).ToList().ForEach(T => this.listViewDeploymentTypes.Items.RemoveAt(T));
+                select item.Index).OrderByDescending(index => index).ToList().ForEach(index => this.listViewDeploymentTypes.Items.RemoveAt(index));
             this.HandleControls();
 
             this.buttonAddDeployment.Focus();
@@ -156,12 +156,11 @@ namespace Velvenor.ZenveVik.App.CreateFolder
                 var product = new ProductInfo(textBoxManufacturer.Text, textBoxProductName.Text, textBoxProductVersion.Text, textBoxPackageVersion.Text);
 
                 var deploymentTypes = new List<DeploymentTypeInfo>();
-                foreach (var item in this.listViewDeploymentTypes.Items)
+                foreach (ListViewItem item in this.listViewDeploymentTypes.Items)
                 {
-                    var listItem = item as ListViewItem;
                     // Each row's Tag is expected to carry its DeploymentTypeInfo, as set by
                     // FormAddDeployment. Any other tag adds a null to the list.
-                    deploymentTypes.Add(listItem.Tag as DeploymentTypeInfo);
+                    deploymentTypes.Add(item.Tag as DeploymentTypeInfo);
                 }
 
                 var createdFolders = ApplicationStructureHelper.Create(site.DevelopmentDirectory, product, deploymentTypes, configManager.DocumentationTemplate, configManager.DeployTemplatePhysical, configManager.DeployTemplateVirtual);

@@ -10,12 +10,12 @@ namespace Velvenor.ZenveVik.App.CreateFolder {
     /// <summary>
     /// Throws ArgumentNullException when listView is null; rows are added straight into this list.
     /// </summary>
-    public FormAddDeployment(ListView listView, IEnumerable<string> languanges) {
+    public FormAddDeployment(ListView listView, IEnumerable<string> languages) {
       if (listView == null) {
         throw new ArgumentNullException("listView");
       }
       InitializeComponent();
-      InitSelectorLanguage(languanges);
+      InitSelectorLanguage(languages);
       InitSelectorArchitecture();
       InitSelectorInstallType();
       this.listView = listView;
@@ -29,13 +29,13 @@ namespace Velvenor.ZenveVik.App.CreateFolder {
       labelInstallType.Text = LanguageManager.GetString(MLExpression.AddDeployment_Type) + ":";
       labelConfigurationName.Text = LanguageManager.GetString(MLExpression.AddDeployment_Configuration) + ":";
     }
-    private void InitSelectorLanguage(IEnumerable<string> languanges) {
+    private void InitSelectorLanguage(IEnumerable<string> languages) {
       // "ML" is always the first entry and the default selection; it is skipped in the loop so it
       // appears only once.
       selectorLanguage.Items.Add("ML");
-      foreach (var languange in languanges) {
-        if (languange != "ML") {
-          selectorLanguage.Items.Add(languange);
+      foreach (var language in languages) {
+        if (language != "ML") {
+          selectorLanguage.Items.Add(language);
         }
       }
       selectorLanguage.SelectedIndex = 0;

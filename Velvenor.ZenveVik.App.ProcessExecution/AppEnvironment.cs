@@ -117,8 +117,7 @@ namespace Velvenor.ZenveVik.App.ProcessExecution
             // drive.
             bool osBit64 = System.IO.Directory.Exists(systemDrive + @"\Program Files (x86)");
             bool procBit32 = IntPtr.Size == 4;
-            bool isValid = !osBit64 && procBit32;
-            return isValid;
+            return !osBit64 && procBit32;
         }
 
         private string ExpandVariables(string value)

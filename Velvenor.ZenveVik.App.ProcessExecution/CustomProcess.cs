@@ -42,10 +42,8 @@ namespace Velvenor.ZenveVik.App.ProcessExecution
             int exitCode = 0;
             try
             {
-                string serializedFileName = appEnvironment.Expand(fileName);
-
                 var startInfo = new ProcessStartInfo();
-                startInfo.FileName = serializedFileName;
+                startInfo.FileName = appEnvironment.Expand(fileName);
                 startInfo.Arguments = appEnvironment.Expand(arguments);
                 startInfo.RedirectStandardOutput = true;
                 startInfo.RedirectStandardError = true;
