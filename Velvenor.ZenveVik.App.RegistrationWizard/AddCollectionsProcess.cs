@@ -1,9 +1,3 @@
-using Velvenor.ZenveVik.App.Common;
-using Velvenor.ZenveVik.App.ProcessExecution;
-using Velvenor.ZenveVik.App.Sccm;
-using System;
-using System.IO;
-
 namespace Velvenor.ZenveVik.App.RegistrationWizard
 {
     using Common;
@@ -58,7 +52,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             var collectionCached = cacheManager.GetCache(CacheType.StepCollection) as CacheCollection;
             var siteCached = cacheManager.GetCache(CacheType.StepSccmSite) as CacheSccmSite;
 
-            ApplicationInfo printedApp;
+            ApplicationInfo registeredApp;
             var product = selectionCached.SelectedApplication;                      
             var pathAppInstallDir = Path.Combine(Path.Combine(siteCached.SccmSite.DeploymentDirectory, product.Manufacturer), product.Join('_'));
 
@@ -77,7 +71,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 RaiseNewStateEvent(ProcessState.Executing, LanguageManager.GetString(MLExpression.IF_SCCMPROXY_GETAPPBYNAME));
 
                 // Retrieve the current application in SCCM
-                printedApp = sccmProxy.GetApplicationByName(product.DisplayName);
+                registeredApp = sccmProxy.GetApplicationByName(product.DisplayName);
             }
             catch (Exception e)
             {
@@ -88,7 +82,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
             try
             {
-                var collectionSet = collectionSetFactory.GetCollectionSet(printedApp.ModelName, product.DisplayName, product.Manufacturer, printedApp.IsSuperseding, collectionCached.Collections);
+                var collectionSet = collectionSetFactory.GetCollectionSet(registeredApp.ModelName, product.DisplayName, product.Manufacturer, registeredApp.IsSuperseding, collectionCached.Collections);
                 collectionSet.OnNewState += RaiseNewStateEvent;
 
                 // Launch the process

@@ -20,7 +20,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         #region Accessors
 
         /// <summary>
-        /// Gets or sets the status of last printing session
+        /// Gets or sets the status of the last registration
         /// </summary>
         public string Status { get; set; }
 

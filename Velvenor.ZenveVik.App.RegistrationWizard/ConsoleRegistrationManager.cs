@@ -161,11 +161,11 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             foreach (var collectionTemplate in cacheSccmSite.SccmSite.CollectionTemplates)
             {
                 // Uninstall templates are always required; for install templates the flag follows
-                // the code, so DSWA gives isInstall false for those.
-                bool isInstall = collectionTemplate.Action == CollectionAction.Uninstall ? true : isRequired;
-                string collectionName = productVariableResolver.GetCollectionName(cacheApplication.ProductInfo, type, isInstall, collectionTemplate.Suffix);
+                // the code, so DSWA gives isRequiredDeployment false for those.
+                bool isRequiredDeployment = collectionTemplate.Action == CollectionAction.Uninstall || isRequired;
+                string collectionName = productVariableResolver.GetCollectionName(cacheApplication.ProductInfo, type, isRequiredDeployment, collectionTemplate.Suffix);
 
-                var collection = new CollectionCommand(type, isInstall, collectionName, collectionTemplate.Action, collectionTemplate.NotifyUser, collectionTemplate.WolEnabled);
+                var collection = new CollectionCommand(type, isRequiredDeployment, collectionName, collectionTemplate.Action, collectionTemplate.NotifyUser, collectionTemplate.WolEnabled);
 
                 // If the connection fails, IsNew stays at its default and the existence check is
                 // skipped.
@@ -189,7 +189,6 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             }
 
             cacheCollection.Collections = collections;
-            return;
         }
     }
 }

@@ -249,13 +249,13 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             return unzipPackageOk;
         }
 
-        private bool CreatePackageStructure(string deploymentDirectory, ProductInfo productInfo, IEnumerable<DeploymentTypeInfo> deploymentTypeInfos, out IEnumerable<string> createdDirectories)
+        private bool CreatePackageStructure(string developmentDirectory, ProductInfo productInfo, IEnumerable<DeploymentTypeInfo> deploymentTypeInfos, out IEnumerable<string> createdDirectories)
         {
             bool createPackageStructureOk;
 
             try
             {
-                var appInstallDir = Path.Combine(Path.Combine(deploymentDirectory, productInfo.Manufacturer), productInfo.Join('_'));
+                var appInstallDir = Path.Combine(Path.Combine(developmentDirectory, productInfo.Manufacturer), productInfo.Join('_'));
 
                 RaiseNewStateEvent(ProcessState.Executing, string.Format(LanguageManager.GetString(MLExpression.CreateLauncherPackageStructure), appInstallDir));
 
@@ -264,9 +264,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                     Directory.Delete(appInstallDir, true);
                 }
 
-                var result = ApplicationStructureHelper.Create(deploymentDirectory, productInfo, deploymentTypeInfos, null, null, null);
-
-                createdDirectories = result;
+                createdDirectories = ApplicationStructureHelper.Create(developmentDirectory, productInfo, deploymentTypeInfos, null, null, null);
                 createPackageStructureOk = true;
             }
             catch (Exception e)

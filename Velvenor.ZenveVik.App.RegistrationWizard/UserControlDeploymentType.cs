@@ -263,12 +263,12 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             var primaryDeviceConditions = Enum.GetValues(typeof(PrimaryDeviceCondition)).Cast<PrimaryDeviceCondition>();
             foreach (var primaryDeviceCondition in primaryDeviceConditions)
             {
-                RadioButton architectureRadioButton = new RadioButton();
-                architectureRadioButton.Text = PrimaryDeviceConditionFormatter.ToString(primaryDeviceCondition);
-                architectureRadioButton.Tag = primaryDeviceCondition;
-                architectureRadioButton.AutoSize = true;
-                architectureRadioButton.Checked = (primaryDeviceCondition == this.deploymentConfig.Requirements.PrimaryDeviceCondition);
-                this.flowLayoutPanelPrimaryDeivce.Controls.Add(architectureRadioButton);
+                RadioButton primaryDeviceRadioButton = new RadioButton();
+                primaryDeviceRadioButton.Text = PrimaryDeviceConditionFormatter.ToString(primaryDeviceCondition);
+                primaryDeviceRadioButton.Tag = primaryDeviceCondition;
+                primaryDeviceRadioButton.AutoSize = true;
+                primaryDeviceRadioButton.Checked = (primaryDeviceCondition == this.deploymentConfig.Requirements.PrimaryDeviceCondition);
+                this.flowLayoutPanelPrimaryDeivce.Controls.Add(primaryDeviceRadioButton);
             }
         }
 

@@ -159,7 +159,6 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         /// </summary>
         public override Status DoValidate()
         {
-            ProductInfo registered = labelRegisteredProductVersionValue.Tag as ProductInfo;
             AvailableProductVersion available = labelAvailableProductVersionValue.Tag as AvailableProductVersion;
             Status status = new Status(true);
             if (available == null)
@@ -492,7 +491,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             if (gotAvailableProductVersion && (gotRegisteredProductVersion || !this.isRegisteredProductVersionExisting))
             {
                 // get and show target version
-                ProductInfo targetProductVersion = null;
+                ProductInfo targetProductVersion;
                 if (gotRegisteredProductVersion)
                 {
                     targetProductVersion = this.CreateTargetProductInfo(this.registeredProductVersion, this.availableProductVersion.ProductVersion);
@@ -535,8 +534,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             {
                 try
                 {
-                    int regPackageVersion = int.Parse(registeredProductVersion.PackageVersion);
-                    newPackageVersion = ++regPackageVersion;
+                    newPackageVersion = int.Parse(registeredProductVersion.PackageVersion) + 1;
                 }
                 catch (Exception ex)
                 {

@@ -145,9 +145,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
             if (directory.Exists)
             {
-                foreach (DirectoryInfo info in directory.GetDirectories())
+                foreach (DirectoryInfo manufacturerDirectory in directory.GetDirectories())
                 {
-                    foreach (DirectoryInfo application in info.GetDirectories())
+                    foreach (DirectoryInfo application in manufacturerDirectory.GetDirectories())
                     {
                         try
                         {

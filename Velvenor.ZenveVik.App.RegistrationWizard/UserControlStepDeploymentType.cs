@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using log4net;
 using Velvenor.ZenveVik.App.Common;
 using Velvenor.ZenveVik.App.Sccm;
-using MLString = Velvenor.ZenveVik.App.Common.LanguageManager;
-using ML = Velvenor.ZenveVik.App.Common.MLExpression;
 
 namespace Velvenor.ZenveVik.App.RegistrationWizard
 {
@@ -52,7 +50,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         {
             bool success = true;
 
-            string message = MLString.GetString(ML.NOT_VALID);
+            string message = LanguageManager.GetString(MLExpression.NOT_VALID);
 
             List<AbstractDeploymentConfig> configsValidated = new List<AbstractDeploymentConfig>();
 
@@ -87,21 +85,18 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
         protected override string GetTitle()
         {
-            return MLString.GetString(ML.DEPLOYMENT_TYPE);
+            return LanguageManager.GetString(MLExpression.DEPLOYMENT_TYPE);
         }
 
         private void SetLang()
         {
-            labelErrorMessage.Text = MLString.GetString(ML.NO_DEPLOYMENT_TYPES);
-            labelApplicationName.Text = MLString.GetString(ML.APPLICATION_NAME) + ":";
-            labelLocalizedApplicationDescription.Text = MLString.GetString(ML.LOCAL_APPLICATION_DESCRIPTION);
+            labelErrorMessage.Text = LanguageManager.GetString(MLExpression.NO_DEPLOYMENT_TYPES);
+            labelApplicationName.Text = LanguageManager.GetString(MLExpression.APPLICATION_NAME) + ":";
+            labelLocalizedApplicationDescription.Text = LanguageManager.GetString(MLExpression.LOCAL_APPLICATION_DESCRIPTION);
         }
 
         private void LoadDeploymentTypes()
         {
-            // This local shadows the field of the same name but reads the same cache entry.
-            CacheApplication cacheApplication = this.CacheManager.GetCache(CacheType.StepApplication) as CacheApplication;
-
             try
             {
                 List<AbstractDeploymentConfig> deploymentConfigs = null;
@@ -115,7 +110,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 }
                 else
                 {
-                    deploymentConfigs = cache.DeploymentConfigs.Cast<AbstractDeploymentConfig>().ToList();
+                    deploymentConfigs = cache.DeploymentConfigs.ToList();
                 }
 
                 // Tabs are cleared first so a reload does not stack duplicate pages.

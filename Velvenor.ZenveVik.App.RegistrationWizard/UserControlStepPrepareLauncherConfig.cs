@@ -51,7 +51,6 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             cacheSccmSite = CacheManager.GetCache(CacheType.StepSccmSite) as CacheSccmSite;
             cachePrepareLauncherConfig = CacheManager.GetCache(CacheType.StepPrepareLauncherConfig) as CachePrepareLauncherConfig;
             this.GeneratedConfigFiles = new List<string>();
-            this.GeneratedConfigFiles.Clear();
             // The application step's cache must already hold ProductInfo here; the constructor
             // does not check it for null.
             this.labelApplicationNameValue.Text = cacheApplication.ProductInfo.DisplayName;
@@ -112,8 +111,6 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 // The file name comes from the install task editor, which is the only one given
                 // LauncherConfigFileName when the tabs are built.
                 LauncherConfigFileName = cachePrepareLauncherConfig.UserControlList[i].UserControlInstallTask.LauncherConfigFileName;
-                string file = cachePrepareLauncherConfig.UserControlList[i].UserControlInstallTask.InstallTaskFileName;
-                string installTaskExtension = Path.GetExtension(file);
 
                 cachePrepareLauncherConfig.UserControlList[i].UserControlPreInstallTask.generateConfig = generateConfig;
                 cachePrepareLauncherConfig.UserControlList[i].UserControlPreInstallTask.GetProperties();
@@ -139,9 +136,6 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
         private void LoadDeploymentTypes()
         {
-            // This local shadows the field of the same name but reads the same cache type.
-            var cacheApplication = this.CacheManager.GetCache(CacheType.StepApplication) as CacheApplication;
-
             try
             {
                 List<AbstractDeploymentConfig> deploymentConfigs = null;
@@ -157,7 +151,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 }
                 else
                 {
-                    deploymentConfigs = cache.DeploymentConfigs.Cast<AbstractDeploymentConfig>().ToList();
+                    deploymentConfigs = cache.DeploymentConfigs.ToList();
                 }
 
                 this.tabContainer.TabPages.Clear();
@@ -179,10 +173,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                             deploymentConfig.Requirements.CustomRequirements =
                                 this.ConfigManager.CustomRequirements.Select(x => x.Clone()).ToList();
                         }
-                        var deployDisplayName = deploymentConfig.DisplayName;
                         // The folder name is the display name with spaces turned into underscores,
                         // e.g. "Default Install" becomes "Default_Install".
-                        string deployFolder = deployDisplayName.Replace(' ', '_');
+                        string deployFolder = deploymentConfig.DisplayName.Replace(' ', '_');
                         // Fills Files with every file below the application path; Files is cleared
                         // at the end of each pass so each deployment type searches again from an
                         // empty list.
@@ -192,79 +185,79 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         var xmlfileName = this.GetLauncherConfig(deployFolder);
 
                         var generateConfig = new GenerateConfig();
-                        var roadmap = generateConfig.GetXml(xmlfileName);
+                        var launcherConfig = generateConfig.GetXml(xmlfileName);
 
                         this.tabContainer.TabPages.Add(deploymentConfig.DisplayName, deploymentConfig.DisplayName);
                         // The tab just added is the last one, so two deployment types sharing a
                         // display name get a tab each.
                         var tabPage = this.tabContainer.TabPages[this.tabContainer.TabPages.Count - 1];
-                        var tabCon = new TabControl();
-                        tabCon.Width = tabContainer.Width;
-                        tabCon.Height = tabContainer.Height;
-                        var luConfigUsctrl = new LauncherConfigUserControl();
+                        var taskTabControl = new TabControl();
+                        taskTabControl.Width = tabContainer.Width;
+                        taskTabControl.Height = tabContainer.Height;
+                        var launcherConfigUserControl = new LauncherConfigUserControl();
                         var preInstallTaskTabPage = new TabPage("Pre Install Task");
                         var userControlPreInstallTask = new UserControlPreInstallTask();
                         // All six editors get the same Files list object, which is cleared at the
                         // end of this pass.
                         userControlPreInstallTask.Files = Files;
                         userControlPreInstallTask.DeployFolder = deployFolder;
-                        userControlPreInstallTask.Init(roadmap);
+                        userControlPreInstallTask.Init(launcherConfig);
                         preInstallTaskTabPage.Controls.Add(userControlPreInstallTask);
-                        tabCon.TabPages.Add(preInstallTaskTabPage);
-                        luConfigUsctrl.UserControlPreInstallTask = userControlPreInstallTask;
+                        taskTabControl.TabPages.Add(preInstallTaskTabPage);
+                        launcherConfigUserControl.UserControlPreInstallTask = userControlPreInstallTask;
 
                         var installTaskTabPage = new TabPage("Install Task");
                         var userControlInstallTask = new UserControlInstallTask();
                         userControlInstallTask.Files = Files;
                         userControlInstallTask.LauncherConfigFileName = xmlfileName;
                         userControlInstallTask.DeployFolder = deployFolder;
-                        userControlInstallTask.Init(roadmap);
+                        userControlInstallTask.Init(launcherConfig);
                         installTaskTabPage.Controls.Add(userControlInstallTask);
-                        tabCon.TabPages.Add(installTaskTabPage);
-                        luConfigUsctrl.UserControlInstallTask = userControlInstallTask;
+                        taskTabControl.TabPages.Add(installTaskTabPage);
+                        launcherConfigUserControl.UserControlInstallTask = userControlInstallTask;
 
                         var postInstallTaskTabPage = new TabPage("Post Install Task");
                         var userControlPostInstallTask = new UserControlPostInstallTask();
                         userControlPostInstallTask.Files = Files;
                         userControlPostInstallTask.DeployFolder = deployFolder;
-                        userControlPostInstallTask.Init(roadmap);
+                        userControlPostInstallTask.Init(launcherConfig);
                         postInstallTaskTabPage.Controls.Add(userControlPostInstallTask);
-                        tabCon.TabPages.Add(postInstallTaskTabPage);
-                        luConfigUsctrl.UserControlPostInstallTask = userControlPostInstallTask;
+                        taskTabControl.TabPages.Add(postInstallTaskTabPage);
+                        launcherConfigUserControl.UserControlPostInstallTask = userControlPostInstallTask;
 
                         var preUninstallTaskTabPage = new TabPage("Pre Uninstall Task");
                         var userControlPreUninstallTask = new UserControlPreUninstallTask();
                         userControlPreUninstallTask.Files = Files;
                         userControlPreUninstallTask.DeployFolder = deployFolder;
-                        userControlPreUninstallTask.Init(roadmap);
+                        userControlPreUninstallTask.Init(launcherConfig);
                         preUninstallTaskTabPage.Controls.Add(userControlPreUninstallTask);
-                        tabCon.TabPages.Add(preUninstallTaskTabPage);
-                        luConfigUsctrl.UserControlPreUninstallTask = userControlPreUninstallTask;
+                        taskTabControl.TabPages.Add(preUninstallTaskTabPage);
+                        launcherConfigUserControl.UserControlPreUninstallTask = userControlPreUninstallTask;
 
                         var uninstallTaskTabPage = new TabPage("Uninstall Task");
                         var userControlUninstallTask = new UserControlUninstallTask();
                         userControlUninstallTask.Files = Files;
                         userControlUninstallTask.DeployFolder = deployFolder;
-                        userControlUninstallTask.Init(roadmap);
+                        userControlUninstallTask.Init(launcherConfig);
                         uninstallTaskTabPage.Controls.Add(userControlUninstallTask);
-                        tabCon.TabPages.Add(uninstallTaskTabPage);
-                        luConfigUsctrl.UserControlUninstallTask = userControlUninstallTask;
+                        taskTabControl.TabPages.Add(uninstallTaskTabPage);
+                        launcherConfigUserControl.UserControlUninstallTask = userControlUninstallTask;
 
                         var postUninstallTaskTabPage = new TabPage("Post Uninstall Task");
                         var userControlPostUninstallTask = new UserControlPostUninstallTask();
                         userControlPostUninstallTask.Files = Files;
                         userControlPostUninstallTask.DeployFolder = deployFolder;
-                        userControlPostUninstallTask.Init(roadmap);
+                        userControlPostUninstallTask.Init(launcherConfig);
                         postUninstallTaskTabPage.Controls.Add(userControlPostUninstallTask);
-                        tabCon.TabPages.Add(postUninstallTaskTabPage);
-                        luConfigUsctrl.UserControlPostUninstallTask = userControlPostUninstallTask;
+                        taskTabControl.TabPages.Add(postUninstallTaskTabPage);
+                        launcherConfigUserControl.UserControlPostUninstallTask = userControlPostUninstallTask;
 
-                        tabPage.Controls.Add(tabCon);
-                        tabCon.Dock = DockStyle.Fill;
+                        tabPage.Controls.Add(taskTabControl);
+                        taskTabControl.Dock = DockStyle.Fill;
 
                         // UserControlList is emptied with the tabs above, so it holds the editors
                         // of the step now shown.
-                        cachePrepareLauncherConfig.UserControlList.Add(luConfigUsctrl);
+                        cachePrepareLauncherConfig.UserControlList.Add(launcherConfigUserControl);
                         Files.Clear();
                     }
                 }
@@ -284,13 +277,13 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         /// </summary>
         public string GetLauncherConfig(string deployFolder)
         {
-            string LauncherConfig = Path.Combine(deployFolder, "launcherConfig.xml");
+            string launcherConfigFile = Path.Combine(deployFolder, "launcherConfig.xml");
 
             // LauncherConfigList is cleared here but not filled anywhere in this step.
             LauncherConfigList.Clear();
             foreach (var file in Files)
             {
-                if (file.EndsWith(Path.DirectorySeparatorChar + LauncherConfig))
+                if (file.EndsWith(Path.DirectorySeparatorChar + launcherConfigFile))
                 {
                     return file;
                 }

@@ -27,7 +27,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
         private delegate void ClearMessageDel();
 
-        private delegate void InitAddCollectionsSummary2Del(CacheApplicationSelection cacheApplicationSelection);
+        private delegate void InitAddCollectionsSummaryDel(CacheApplicationSelection cacheApplicationSelection);
 
         private delegate void InitRegisterApplicationSummaryDel();
 
@@ -115,7 +115,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             }
             else
             {
-                InitAddCollectionsSummary2(cacheAppSelection);
+                InitAddCollectionsSummary(cacheAppSelection);
             }
         }
 
@@ -171,7 +171,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         /// </summary>
         private string LimitString(string value)
         {
-            int MaximumLength = 256;
+            const int MaximumLength = 256;
             return value.Length <= MaximumLength ? value : value.Substring(0, MaximumLength) + "...";
         }
 
@@ -192,13 +192,13 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                 CacheSccmSite cacheSccmSite = (CacheSccmSite)CacheManager.GetCache(CacheType.StepSccmSite);
                 CacheDeploymentType cacheDeploymentType = (CacheDeploymentType)CacheManager.GetCache(CacheType.StepDeploymentType);
 
-                var lstAppLanguageNode = new List<TreeNode>();
+                var lstDeploymentTypeNode = new List<TreeNode>();
 
                 foreach (var deploymentConfig in cacheDeploymentType.DeploymentConfigs)
                 {
                     var lstInstallationSummaryNode = new List<TreeNode>();
                     var lstDetectionMethodNode = new List<TreeNode>();
-                    TreeNode DeploymentOptionFastNetworkNode = null;
+                    TreeNode deploymentOptionFastNetworkNode = null;
 
                     // Msi configs are handled as ScriptDeploymentConfig here, as
                     // CreateDeploymentConfig builds them.
@@ -238,7 +238,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         // member; Enum.Parse throws an ArgumentException if it does not.
                         string mlOption = string.Format("{0}Option", appVDeploymentConfig.DeploymentOptionFastNetwork);
                         MLExpression mlValue = (MLExpression)Enum.Parse(typeof(MLExpression), mlOption);
-                        DeploymentOptionFastNetworkNode = new TreeNode(string.Format("{0}", LanguageManager.GetString(mlValue)));
+                        deploymentOptionFastNetworkNode = new TreeNode(string.Format("{0}", LanguageManager.GetString(mlValue)));
                     }
 
                     var lstRequirementNode = new List<TreeNode>();
@@ -297,9 +297,9 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         innerNodeDeploymentType.Nodes.Add(new TreeNode(LanguageManager.GetString(MLExpression.SummaryDetectionMethod), lstDetectionMethodNode.ToArray()));
                     }
 
-                    if (DeploymentOptionFastNetworkNode != null)
+                    if (deploymentOptionFastNetworkNode != null)
                     {
-                        TreeNode[] deploymentOptionList = { DeploymentOptionFastNetworkNode };
+                        TreeNode[] deploymentOptionList = { deploymentOptionFastNetworkNode };
                         innerNodeDeploymentType.Nodes.Add(new TreeNode(LanguageManager.GetString(MLExpression.Deployment2), deploymentOptionList));
                     }
 
@@ -308,11 +308,11 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
                         innerNodeDeploymentType.Nodes.Add(new TreeNode(LanguageManager.GetString(MLExpression.Requirements), lstRequirementNode.ToArray()));
                     }
 
-                    lstAppLanguageNode.Add(innerNodeDeploymentType);
+                    lstDeploymentTypeNode.Add(innerNodeDeploymentType);
                 }
 
                 treeViewSummary.Nodes.Add(new TreeNode(LanguageManager.GetString(MLExpression.Sccm), new[] { new TreeNode(cacheSccmSite.SccmSite.DisplayName), new TreeNode(cacheSccmSite.SccmSite.HostName) }));
-                treeViewSummary.Nodes.Add(new TreeNode(LanguageManager.GetString(MLExpression.Application), new[] { new TreeNode(cacheApplication.ProductInfo.DisplayName, lstAppLanguageNode.ToArray()) }));
+                treeViewSummary.Nodes.Add(new TreeNode(LanguageManager.GetString(MLExpression.Application), new[] { new TreeNode(cacheApplication.ProductInfo.DisplayName, lstDeploymentTypeNode.ToArray()) }));
                 treeViewSummary.ExpandAll();
             }            
         }        
@@ -321,11 +321,11 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         /// Summary for adding target groups to an existing application: the site, collections to be
         /// created, and the collections the application will be deployed to.
         /// </summary>
-        private void InitAddCollectionsSummary2(CacheApplicationSelection cacheApplicationSelection)
+        private void InitAddCollectionsSummary(CacheApplicationSelection cacheApplicationSelection)
         {
             if (treeViewSummary.InvokeRequired)
             {
-                treeViewSummary.Invoke(new InitAddCollectionsSummary2Del(InitAddCollectionsSummary2), cacheApplicationSelection);
+                treeViewSummary.Invoke(new InitAddCollectionsSummaryDel(InitAddCollectionsSummary), cacheApplicationSelection);
             }
             else
             {
@@ -370,8 +370,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             // joined with "_".
             string logPrefix = productInfo.Join('_') + "_" + deploymentTypeInfo.Join('_');
 
-            string logOffInstall = IOPath.Combine(logDirectory, logPrefix + "_Install_MSI.log");
-            string logOffUninstall = IOPath.Combine(logDirectory, logPrefix + "_Uninstall_MSI.log");
+            string logFileInstall = IOPath.Combine(logDirectory, logPrefix + "_Install_MSI.log");
+            string logFileUninstall = IOPath.Combine(logDirectory, logPrefix + "_Uninstall_MSI.log");
 
             // Custom parameters are appended after the fixed MSI properties, separated by spaces.
             // Without any, the command ends with a trailing space.
@@ -382,8 +382,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             // The file name depends only on architecture, for example LauncherSetup_X64.msi, so
             // each package must sit under that name in the content source.
             string msiName = string.Format("LauncherSetup_{0}.msi", deploymentTypeInfo.Architecture);
-            string onlineInstallationProgram = string.Format(@"msiexec /i ""{0}"" /qn /l*v ""{1}"" CFG_LICENSEKEY={2} CFG_INFOPACKAGEVERSION={3} {4}", msiName, logOffInstall, licenseKey, productInfo.PackageVersion, strCustomParam);
-            string onlineUninstallProgram = string.Format(@"msiexec /x ""{0}"" /qn /l*v ""{1}""", msiName, logOffUninstall);
+            string onlineInstallationProgram = string.Format(@"msiexec /i ""{0}"" /qn /l*v ""{1}"" CFG_LICENSEKEY={2} CFG_INFOPACKAGEVERSION={3} {4}", msiName, logFileInstall, licenseKey, productInfo.PackageVersion, strCustomParam);
+            string onlineUninstallProgram = string.Format(@"msiexec /x ""{0}"" /qn /l*v ""{1}""", msiName, logFileUninstall);
 
             bool runProgramAs32BitProcess = false;
             // Detection expects a DWORD value named "Installed" equal to 1 under the per-type key.
@@ -463,7 +463,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         }
 
         /// <summary>
-        /// Maps the configured collection code to a collection type and forced-deploy flag and
+        /// Maps the configured collection code to a collection type and required flag and
         /// builds one collection command per site template. Unknown codes give an empty list.
         /// </summary>
         private IEnumerable<CollectionCommand> GetCollection(CacheSccmSite cacheSccmSite, CacheApplication cacheApplication, SccmProxy sccmProxy, string collectionCode, ICollectionNameProvider collectionNameProvider)
@@ -471,25 +471,25 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             var collectionCommands = new List<CollectionCommand>();
 
             CollectionType collectionType;
-            bool forceDeploy;
+            bool isRequired;
 
             switch (collectionCode)
             {
                 case "USWR":
                     collectionType = CollectionType.User;
-                    forceDeploy = true;
+                    isRequired = true;
                     break;
                 case "USWA":
                     collectionType = CollectionType.User;
-                    forceDeploy = false;
+                    isRequired = false;
                     break;
                 case "DSWR":
                     collectionType = CollectionType.Device;
-                    forceDeploy = true;
+                    isRequired = true;
                     break;
                 case "DSWA":
                     collectionType = CollectionType.Device;
-                    forceDeploy = false;
+                    isRequired = false;
                     break;
                 default:
                     return collectionCommands;
@@ -497,12 +497,11 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
 
             foreach (var template in cacheSccmSite.SccmSite.CollectionTemplates)
             {
-                // Uninstall templates always use the forced-deploy name variant, whatever the code
-                // says.
-                bool forceDeploymentCollection = template.Action == CollectionAction.Uninstall ? true : forceDeploy;
-                string collectionName = collectionNameProvider.GetCollectionName(cacheApplication.ProductInfo, collectionType, forceDeploymentCollection, template.Suffix);
+                // Uninstall templates are always required, whatever the code says.
+                bool isRequiredDeployment = template.Action == CollectionAction.Uninstall || isRequired;
+                string collectionName = collectionNameProvider.GetCollectionName(cacheApplication.ProductInfo, collectionType, isRequiredDeployment, template.Suffix);
 
-                var collectionCommand = new CollectionCommand(collectionType, forceDeploymentCollection, collectionName, template.Action, template.NotifyUser, template.WolEnabled);
+                var collectionCommand = new CollectionCommand(collectionType, isRequiredDeployment, collectionName, template.Action, template.NotifyUser, template.WolEnabled);
 
                 // Reconnects for each template. If the connection fails, IsNew keeps whatever the
                 // CollectionCommand constructor set.

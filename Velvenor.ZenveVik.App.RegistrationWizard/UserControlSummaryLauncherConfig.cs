@@ -1,5 +1,5 @@
-using cl = Velvenor.ZenveVik.App.Common;
-using sc = Velvenor.ZenveVik.App.Sccm;
+using Velvenor.ZenveVik.App.Common;
+using Velvenor.ZenveVik.App.Sccm;
 
 namespace Velvenor.ZenveVik.App.RegistrationWizard
 {
@@ -17,7 +17,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
         /// <summary>
         /// Initializes a new instance of the <see cref="UserControlSummaryLauncherConfig"/> class.
         /// </summary>
-        public UserControlSummaryLauncherConfig(StepType stepType, cl.IConfigManager configManager, ICacheManager cacheManager, sc.SccmProxy sccmProxy)
+        public UserControlSummaryLauncherConfig(StepType stepType, IConfigManager configManager, ICacheManager cacheManager, SccmProxy sccmProxy)
             : base(stepType, configManager, cacheManager, sccmProxy, new Cmd[] { Cmd.Back, Cmd.Close })
         {
             InitializeComponent();

@@ -79,8 +79,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard
             foreach (Cmd cmd in new[] { Cmd.Close, Cmd.Cancel, Cmd.Next, Cmd.Back })
             {
                 var button = new Button { Text = cmd.ToString(), Visible = false };
-                Cmd command = cmd;
-                button.Click += (sender, e) => this.Exec(command);
+                button.Click += (sender, e) => this.Exec(cmd);
                 this.buttons[cmd] = button;
                 panelButtons.Controls.Add(button);
             }

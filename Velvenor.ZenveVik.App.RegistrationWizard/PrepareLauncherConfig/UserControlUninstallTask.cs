@@ -85,8 +85,8 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
                     string newId = Guid.NewGuid().ToString();
                     var subitem = new[] {condition.resource, condition.allowed};
 
-                    var subSequence = new[] {newId, "Process", condition.resource, condition.allowed};
-                    UninstallTaskConditionList.Add(subSequence);
+                    var conditionEntry = new[] {newId, "Process", condition.resource, condition.allowed};
+                    UninstallTaskConditionList.Add(conditionEntry);
                     var listViewItem = new ListViewItem(subitem) {Tag = newId};
                     listViewConditionsUT.Items.Add(listViewItem);
                 }
@@ -199,8 +199,7 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
 
         private RadioButton CreateRadioButton(string text)
         {
-            var radioButton = new RadioButton {Height = 17, Width = 250, Text = text};
-            return radioButton;
+            return new RadioButton {Height = 17, Width = 250, Text = text};
         }
 
 
@@ -208,17 +207,17 @@ namespace Velvenor.ZenveVik.App.RegistrationWizard.PrepareLauncherConfig
         {
             string newId = Guid.NewGuid().ToString();
             var subitem = new string[2];
-            var subSequence = new string[4];
+            var conditionEntry = new string[4];
             // An empty resource name adds nothing, and the inputs are left as they were.
             if (!string.IsNullOrEmpty(textBoxResourceUT.Text))
             {
                 subitem[0] = textBoxResourceUT.Text;
                 subitem[1] = checkBoxAllowed.Checked.ToString();
-                subSequence[0] = newId;
-                subSequence[1] = "Process";
-                subSequence[2] = textBoxResourceUT.Text;
-                subSequence[3] = checkBoxAllowed.Checked.ToString();
-                UninstallTaskConditionList.Add(subSequence);
+                conditionEntry[0] = newId;
+                conditionEntry[1] = "Process";
+                conditionEntry[2] = textBoxResourceUT.Text;
+                conditionEntry[3] = checkBoxAllowed.Checked.ToString();
+                UninstallTaskConditionList.Add(conditionEntry);
                 var listViewItem = new ListViewItem(subitem) {Tag = newId};
                 listViewConditionsUT.Items.Add(listViewItem);
                 textBoxResourceUT.Clear();
